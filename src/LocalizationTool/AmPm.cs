@@ -48,7 +48,7 @@ namespace Dranovel.Alletra.LocalizationTool
 			Box.VerticalAlignment = VerticalAlignment.Top;
 			Box.HorizontalContentAlignment = HorizontalAlignment.Left;
 			Box.VerticalContentAlignment = VerticalAlignment.Center;
-			Box.BorderBrush = Common.LineBrush;
+			Box.BorderBrush = Controls.Common.LineBrush;
 			Box.BorderThickness = new Thickness(1);
 			Box.Margin = new Thickness(0, 0, 0, 5);
 			Box.Height = 25;
@@ -63,7 +63,7 @@ namespace Dranovel.Alletra.LocalizationTool
 			rectangle.HorizontalAlignment = HorizontalAlignment.Stretch;
 			rectangle.VerticalAlignment = VerticalAlignment.Stretch;
 
-			rectangle.Fill = Common.Background;
+			rectangle.Fill = Controls.Common.Background;
 			Grid.SetRow(rectangle, 2);
 			grid.Children.Add(rectangle);
 
@@ -90,7 +90,7 @@ namespace Dranovel.Alletra.LocalizationTool
 				if (!string.IsNullOrEmpty(pattern)) new Regex(pattern);
 				Box.Background = null;
 			}
-			catch { Box.Background = Common.Invalid; }
+			catch { Box.Background = Controls.Common.Invalid; }
 		}
 
 

@@ -102,7 +102,7 @@ namespace Dranovel.Alletra.LocalizationTool
             // ----------------------
 
             if (string.IsNullOrEmpty(LanguageName.Text))
-                LanguageName.Background = Common.Invalid;
+                LanguageName.Background = Controls.Common.Invalid;
             else
                 LanguageName.Background = null;
         }
@@ -182,7 +182,7 @@ namespace Dranovel.Alletra.LocalizationTool
             Window.DataProvider.Name = text;
 
             if (string.IsNullOrEmpty(text))
-                LanguageName.Background = Common.Invalid;
+                LanguageName.Background = Controls.Common.Invalid;
             else
                 LanguageName.Background = null;
 

@@ -119,7 +119,7 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
                 }
                 else
                 {
-                    _ = MainWindow.MoveFocus(TextBox);
+                    MainWindow.MoveFocus(TextBox);
                 }
             }
             else if (e.Key == Key.Escape)
@@ -133,7 +133,7 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
                     TextBox.Text = null;
                 }
 
-                _ = MainWindow.MoveFocus(TextBox);
+                MainWindow.MoveFocus(TextBox);
             }
         }
 
