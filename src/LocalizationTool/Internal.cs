@@ -215,7 +215,14 @@ namespace Dranovel.Alletra.LocalizationTool
                     Body.RowDefinitions.RemoveAt(i);
                     // Source and the row definitions grow and shrink together, so the last source
                     // entry belongs to the row just removed.
+                    var name = Source[Source.Count - 1];
                     Source.RemoveAt(Source.Count - 1);
+                    // An empty row, as Plus adds it, is not held in the file, so only removing a
+                    // name marks the window unsaved.
+                    if (!string.IsNullOrEmpty(name))
+                    {
+                        MainWindow.MarkUnsaved(this);
+                    }
                 }
 
                 Minus.IsEnabled = Body.RowDefinitions.Count > 0;
@@ -224,7 +231,9 @@ namespace Dranovel.Alletra.LocalizationTool
             private void Paste_Read(object sender, Controls.PasteButton.PasteEventArgs e)
             {
                 // A paste replaces the whole list rather than appending, and Update then rebuilds
-                // every row from the new contents.
+                // every row from the new contents; the window is marked unsaved when the list
+                // differs from the one before.
+                var before = new List<string>(Source);
                 Source.Clear();
                 foreach (var row in e.Rows)
                 {
@@ -246,6 +255,10 @@ namespace Dranovel.Alletra.LocalizationTool
                     Source.Add(value);
                 }
                 Update();
+                if (!before.SequenceEqual(Source))
+                {
+                    MainWindow.MarkUnsaved(this);
+                }
             }
 
             public NameListGrid(List<string> source)

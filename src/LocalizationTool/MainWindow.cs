@@ -145,6 +145,18 @@ namespace Dranovel.Alletra.LocalizationTool
         }
 
         /// <summary>
+        /// Marks the data of the window that has the <see cref="FrameworkElement"/> as not saved;
+        /// an element that is not in a window changes nothing.
+        /// </summary>
+        /// <param name="element">The <see cref="FrameworkElement"/>.</param>
+        internal static void MarkUnsaved(FrameworkElement element)
+        {
+            var window = GetWindow(element);
+            if (window != null)
+                window.Saved = false;
+        }
+
+        /// <summary>
         /// Moves the focus to a <see cref="FrameworkElement"/>.
         /// </summary>
         /// <param name="element">A <see cref="FrameworkElement"/>.</param>

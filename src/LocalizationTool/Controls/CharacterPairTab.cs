@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -113,10 +114,12 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
         {
             if (string.IsNullOrEmpty(e.Text) == false)
             {
-                // The grid is refreshed only when Add reports a change.
+                // The grid is refreshed and the window marked unsaved only when Add reports a
+                // change.
                 if (Source.Add(e.Text) == true)
                 {
                     ListGrid.Update();
+                    MainWindow.MarkUnsaved(this);
                 }
             }
 
@@ -143,6 +146,7 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
             if (Source.Count != numberOfCount)
             {
                 ListGrid.Update();
+                MainWindow.MarkUnsaved(this);
             }
         }
 
@@ -177,13 +181,17 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
                 }
                 list.Add(new KeyValuePair<string, string?>(key, value));
             }
-            var numberOfCount = Source.Count;
-            Source.Set(list);
-            // A refresh happens only if the count changes, so a paste that only updates values
-            // already present does not redraw the grid.
-            if (Source.Count != numberOfCount)
+            // Any row handed to Set may give a listed original a new value, so the grid is
+            // redrawn whatever the count, and marked unsaved when any pair differs.
+            if (list.Count > 0)
             {
+                var before = Source.Select(x => (x.Title, x.Value)).ToList();
+                Source.Set(list);
                 ListGrid.Update();
+                if (!before.SequenceEqual(Source.Select(x => (x.Title, x.Value))))
+                {
+                    MainWindow.MarkUnsaved(this);
+                }
             }
         }
     }

@@ -196,7 +196,7 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
 
             for (int index = 0; index < items.Count; index++)
             {
-                int i = ListBox.Items.IndexOf(items[index]);
+                int i = Source.IndexOf((string)items[index]!);
 
                 if (i < 0 || i > Source.Count - 1)
                 {
@@ -206,12 +206,14 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
                 Source.RemoveAt(i);
             }
 
-            // The view is rebuilt only if something was removed; Plus_Closed explains why null is
-            // assigned first.
+            // The view is rebuilt and the document marked unsaved only if something was removed;
+            // Plus_Closed explains why null is assigned first.
             if (Source.Count != before)
             {
                 ListBox.ItemsSource = null;
                 ListBox.ItemsSource = Source;
+
+                MainWindow.MarkUnsaved(this);
             }
         }
         #endregion

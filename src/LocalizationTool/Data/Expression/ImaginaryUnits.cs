@@ -176,9 +176,9 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Expression
         /// <param name="root">XML element of the localized name.</param>
         public void Load(XElement? root)
         {
-            // Only Values is cleared and filled here, so Keys keeps entries from before the load,
-            // and loaded units are neither sorted nor checked for duplicates.
-            this.Values.Clear();
+            // Keys and Values are cleared together, and each unit goes through Add, so loaded units
+            // are sorted and checked for duplicates as added ones are.
+            this.Clear();
 
             // Gets imaginary unit elements.
             var element = root?.Element("imaginaryunits");
@@ -187,8 +187,8 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Expression
             {
                 // Gets valid letters and addes them to imaginary units.
                 var value = entry.Value;
-                // Empty unit elements are skipped, and units keep their document order.
-                if (!string.IsNullOrEmpty(value)) this.Values.Add(value);
+                // Add skips empty unit elements.
+                this.Add(value);
             }
         }
 
