@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.IO;
 using System.Windows;
@@ -183,12 +184,18 @@ namespace Dranovel.Alletra.LocalizationTool
             var result = dialog.ShowDialog();
             if (result == true)
             {
-                var stream = dialog.OpenFile();
+                using var stream = dialog.OpenFile();
                 // A fresh provider is loaded and the whole UI is rebuilt, because the tabs and the
-                // header keep references to the old provider's data.
-                DataProvider = new DataProvider();
-                DataProvider.Load(stream);
+                // header keep references to the old provider's data. A file that cannot be read
+                // leaves the current data and file name as they are.
+                var provider = new DataProvider();
+                if (!provider.Load(stream))
+                {
+                    MessageBox.Show(this, "The file could not be read.", TitleText, MessageBoxButton.OK, MessageBoxImage.Error);
+                    return;
+                }
                 stream.Close();
+                DataProvider = provider;
                 Update();
                 // The file name is set before Saved, because the Saved setter builds the title
                 // from FileName.
@@ -220,7 +227,7 @@ namespace Dranovel.Alletra.LocalizationTool
             var result = dialog.ShowDialog();
             if (result == true)
             {
-                var stream = dialog.OpenFile();
+                using var stream = dialog.OpenFile();
                 DataProvider.Save(stream);
                 stream.Close();
                 FileName = dialog.FileName;
@@ -284,14 +291,15 @@ namespace Dranovel.Alletra.LocalizationTool
                         try
                         {
                             // FileMode.Create truncates the existing file, so a Save that fails
-                            // can leave it partly written. Any exception is swallowed, and Saved
-                            // is left unchanged.
+                            // can leave it partly written. The error is shown, and Saved is left
+                            // unchanged.
                             stream = new FileStream(FileName, FileMode.Create);
                             DataProvider.Save(stream);
                             Saved = true;
                         }
-                        catch
+                        catch (Exception ex)
                         {
+                            MessageBox.Show(this, ex.Message, TitleText, MessageBoxButton.OK, MessageBoxImage.Error);
                         }
                         finally
                         {

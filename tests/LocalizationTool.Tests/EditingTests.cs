@@ -56,6 +56,19 @@ namespace Dranovel.Alletra.LocalizationTool.Tests
             units.RemoveAt(units.IndexOf("j"));
             Assert.Equal(new[] { "i", "k" }, units);
             Assert.DoesNotContain("j", units);
+
+            // Removing by index or by value and replacing a unit keep the lookup in step with the list.
+            units.Add("j");
+            units.Add("l");
+            units.RemoveAt(0);
+            Assert.True(units.Remove("j"));
+            Assert.True(units.Remove("l"));
+            Assert.Equal(new[] { "k" }, units);
+            units[0] = "m";
+            units.Add("m");
+            units.Add("k");
+            Assert.True(units.Remove("m"));
+            Assert.Equal(new[] { "k" }, units);
         }
 
         [Fact]

@@ -108,7 +108,10 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
                 Width = w1 + w3;
                 Height = w2 + w3;
 
+                // PointToScreen gives device pixels; Left, Top and the virtual screen size are in
+                // device-independent units, so the point is converted to them.
                 var p = button.PointToScreen(new Point(0, button.ActualHeight));
+                p = PresentationSource.FromVisual(button)!.CompositionTarget.TransformFromDevice.Transform(p);
 
                 // Shifts left so the box ends at the virtual screen's right edge; for example p.X
                 // = 1900 on a 1920 wide screen gives Left = 1820.

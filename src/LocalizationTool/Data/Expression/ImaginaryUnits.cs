@@ -40,7 +40,13 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Expression
         public string this[int index]
         {
             get => this.Values[index];
-            set => this.Values[index] = value;
+            set
+            {
+                // Keys drops the old unit, and Sort adds the new one and keeps the order.
+                this.Keys.Remove(this.Values[index]);
+                this.Values[index] = value;
+                this.Sort();
+            }
         }
 
         #endregion
@@ -71,10 +77,10 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Expression
         {
             if (index > -1 && index < this.Values.Count)
             {
-                // Removing by index shifts later items, but Keys for those items is not rewritten
-                // here.
+                // Removing by index shifts later items, so Sort rewrites their indexes in Keys.
                 this.Keys.Remove(this.Values[index]);
                 this.Values.RemoveAt(index);
+                this.Sort();
             }
         }
 
@@ -145,9 +151,9 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Expression
             if (this.Keys.TryGetValue(item, out var index))
             {
                 this.Keys.Remove(item);
-                // The index comes from Keys, so it is only right while Keys matches the current
-                // order of Values.
+                // The index comes from Keys, so Sort rewrites the indexes of the later items.
                 this.Values.RemoveAt(index);
+                this.Sort();
                 return true;
             }
 
