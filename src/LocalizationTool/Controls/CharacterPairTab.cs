@@ -110,7 +110,7 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
             Paste.IsEnabled = false;
         }
 
-        private void Plus_Closed(object sender, PlusButton.PlustEventArgs e)
+        private void Plus_Closed(object sender, PlusButton.PlusEventArgs e)
         {
             if (string.IsNullOrEmpty(e.Text) == false)
             {

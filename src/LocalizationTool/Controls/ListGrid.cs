@@ -137,7 +137,7 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
         /// </summary>
         /// <param name="sender">イベントの発生源</param>
         /// <param name="e">　イベント データ</param>
-        private void Plus_Closed(object sender, PlusButton.PlustEventArgs e)
+        private void Plus_Closed(object sender, PlusButton.PlusEventArgs e)
         {
             // Null or empty text adds nothing, but the buttons below are still enabled again.
             if (!(string.IsNullOrEmpty(e.Text)))

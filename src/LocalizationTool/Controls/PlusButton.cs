@@ -12,11 +12,11 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
     {
         #region 公開プロパティ・イベント
 
-        public event EventHandler<PlustEventArgs>? Closed;
+        public event EventHandler<PlusEventArgs>? Closed;
 
-        public class PlustEventArgs : EventArgs
+        public class PlusEventArgs : EventArgs
         {
-            public PlustEventArgs(string text)
+            public PlusEventArgs(string text)
             {
                 Text = text;
             }
