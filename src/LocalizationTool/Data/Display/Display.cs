@@ -15,7 +15,7 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Display
 
         public Display()
         {
-            var Functions = new List<KeyValuePair<string, DataSets>>();
+            var categories = new List<KeyValuePair<string, DataSets>>();
             foreach (var category in Expression.Expression.Categories)
             {
                 var functions = new List<DataSet>();
@@ -25,9 +25,9 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Display
                     // name attribute before matching.
                     functions.Add(new DataSet(category.Value[i].ToUpper(), null));
                 }
-                Functions.Add(new KeyValuePair<string, DataSets>(category.Key, new Category(functions)));
+                categories.Add(new KeyValuePair<string, DataSets>(category.Key, new Category(functions)));
             }
-            this.Functions = Functions;
+            this.Functions = categories;
         }
 
         public IReadOnlyList<KeyValuePair<string, DataSets>> Functions { get; }

@@ -82,9 +82,9 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Expression
         /// <param name="pairs">The pairs of the original and the localized characters.</param>
         public void Set(IReadOnlyList<KeyValuePair<string, string?>> pairs)
         {
-            for (int index1 = 0; index1 < pairs.Count; index1++)
+            for (int index = 0; index < pairs.Count; index++)
             {
-                var pair = pairs[index1];
+                var pair = pairs[index];
 
                 // Gets the original character.
                 var key = pair.Key;
@@ -97,10 +97,10 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Expression
                 if (value == string.Empty) value = null;
 
                 // If a character matches, sets the localized one.
-                if (this.Keys.TryGetValue(key, out var index2))
+                if (this.Keys.TryGetValue(key, out var position))
                 {
                     // An existing original keeps its position; only its localized value changes.
-                    this.Values[index2].Value = value;
+                    this.Values[position].Value = value;
                     continue;
                 }
 
@@ -128,12 +128,12 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Expression
             {
                 index--;
 
-                var temp = target[index];
-                if (temp < 0 || temp > this.Values.Count - 1) continue;
+                var position = target[index];
+                if (position < 0 || position > this.Values.Count - 1) continue;
                 // Keys must lose the entry before Values, since the key is read from the item
                 // being removed.
-                this.Keys.Remove(this.Values[temp].Title!);
-                this.Values.RemoveAt(temp);
+                this.Keys.Remove(this.Values[position].Title!);
+                this.Values.RemoveAt(position);
             }
 
             // Sorts
@@ -171,9 +171,9 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Expression
                 if (value == key) continue;
 
                 // If a character matches, sets the localized one.
-                if (this.Keys.TryGetValue(key, out var index1))
+                if (this.Keys.TryGetValue(key, out var position))
                 {
-                    this.Values[index1].Value = value;
+                    this.Values[position].Value = value;
                     continue;
                 }
 
@@ -198,14 +198,14 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Expression
 
             for (int index = 0; index < this.Values.Count; index++)
             {
-                var temp = this.Values[index];
+                var set = this.Values[index];
 
                 // Gets the original character.
-                var key = temp.Title;
+                var key = set.Title;
                 if (string.IsNullOrEmpty(key)) continue;
 
                 // Gets the localized character.
-                var value = temp.Value?.ToString();
+                var value = set.Value?.ToString();
 
                 // Ignores the same character as the localized one.
                 if (key == value) continue;

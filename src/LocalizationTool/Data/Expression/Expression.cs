@@ -112,14 +112,14 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Expression
             this.ImaginaryUnits.Load(element);
 
             // Loads functions.
-            var temp = element.Element("functions");
+            var functions = element.Element("functions");
             // Every category reads the same functions element; each picks out only the functions
             // it owns. Without a functions element categories are not cleared.
-            if (temp != null)
+            if (functions != null)
             {
                 for (int index = 0; index < this.Functions.Count; index++)
                 {
-                    (this.Functions[index].Value as Category)?.Load(temp);
+                    (this.Functions[index].Value as Category)?.Load(functions);
                 }
             }
 
@@ -156,15 +156,15 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Expression
             this.ImaginaryUnits.Save(element);
 
             // Saves functions.
-            var temp = new XElement("functions");
+            var functions = new XElement("functions");
             for (int index = 0; index < this.Functions.Count; index++)
             {
                 var pair = this.Functions[index];
-                (pair.Value as Category)?.Save(temp);
+                (pair.Value as Category)?.Save(functions);
             }
             // The functions node is added only if some category wrote a function, keeping empty
             // wrappers out of the output.
-            if (temp.Elements().Any()) element.Add(temp);
+            if (functions.Elements().Any()) element.Add(functions);
 
             // Saves symbols.
             this.Symbols.Save(element);

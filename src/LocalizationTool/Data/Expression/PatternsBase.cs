@@ -68,15 +68,15 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Expression
             // Saves each pattern.
             for (int index = 0; index < this.Count; index++)
             {
-                var temp = this[index];
+                var set = this[index];
 
                 // Gets the pattern kind.
-                var key = temp.Name;
+                var key = set.Name;
                 // Unlike the specifiers, entries without a Name are skipped with no fallback to
                 // Title.
                 if (string.IsNullOrEmpty(key)) continue;
 
-                var value = temp.Value?.ToString();
+                var value = set.Value?.ToString();
                 if (!string.IsNullOrEmpty(value))
                 {
                     var pair = new XElement("pattern");

@@ -79,12 +79,12 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Expression
             for (int index = 0; index < this.Count; index++)
             {
                 // Gets a symbol name.
-                var temp = this[index];
-                var name = temp.Name;
+                var set = this[index];
+                var name = set.Name;
                 if (string.IsNullOrEmpty(name)) continue;
 
                 // Gets symbols and patterns.
-                if (temp.Value is not string[] texts || texts.Length < 1) continue;
+                if (set.Value is not string[] texts || texts.Length < 1) continue;
 
                 // Gets a symbol.
                 string? text = texts[0];

@@ -41,7 +41,7 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Format
         public Characters Characters { get; } = new Characters();
 
         /// <summary>
-        /// Gets the double bute converter.
+        /// Gets the double byte converter.
         /// </summary>
         public DoubleByteConverter DoubleByteConverter { get; } = new DoubleByteConverter();
 
@@ -68,10 +68,10 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Format
             (this.DateTimeSpecifiers as DateTimeSpecifiers)?.Load(element);
 
             // Loads AM/PM.
-            var temp = element.Element("ampm");
-            if (temp != null)
+            var ampm = element.Element("ampm");
+            if (ampm != null)
             {
-                var value = temp.Value;
+                var value = ampm.Value;
                 // An empty ampm element is ignored, keeping whatever AmPm already held instead of
                 // blanking it.
                 if (!string.IsNullOrEmpty(value)) this.AmPm = value;

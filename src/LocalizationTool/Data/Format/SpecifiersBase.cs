@@ -41,17 +41,17 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Format
                 if (string.IsNullOrEmpty(key)) continue;
 
                 // Finds the target pattern.
-                var temp = this[key];
+                var target = this[key];
                 // Originals not in the fixed specifier list are dropped; loading never adds new
                 // specifiers.
-                if (temp == null) continue;
+                if (target == null) continue;
 
                 // Sets a localized pattern.
                 var value = entry.Value;
                 // An empty localized value leaves the cleared value in place, so it reads the same
                 // as an absent entry.
                 if (string.IsNullOrEmpty(value)) continue;
-                temp.Value = value;
+                target.Value = value;
             }
         }
 
@@ -68,19 +68,19 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Format
             // Saves each specifier.
             for (int index = 0; index < this.Count; index++)
             {
-                var temp = this[index];
+                var set = this[index];
 
                 // Sets an original pattern.
-                var key = temp.Name;
+                var key = set.Name;
                 // The Name is used as the original key, falling back to Title; an entry with
                 // neither is not written.
                 if (string.IsNullOrEmpty(key))
                 {
-                    key = temp.Title;
+                    key = set.Title;
                     if (string.IsNullOrEmpty(key)) continue;
                 }
 
-                var value = temp.Value?.ToString();
+                var value = set.Value?.ToString();
                 if (!string.IsNullOrEmpty(value))
                 {
                     var pair = new XElement("specifier");
