@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Linq;
 using Dranovel.Alletra.Common;
 using Dranovel.Alletra.LocalizationTool.Data.Expression;
@@ -42,7 +43,7 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Display
 
             (Labels as Labels)?.Load(display);
 
-            var functions = display.Element("Functions".ToLower());
+            var functions = display.Element(nameof(ITranslation.Functions).ToLower());
             if (functions == null)
             {
                 return;
@@ -65,26 +66,17 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Display
 
             var display = new XElement("display");
             (Labels as Labels)?.Save(display);
-            var functions = new XElement("Functions".ToLower());
+            var functions = new XElement(nameof(ITranslation.Functions).ToLower());
             for (var i = 0; i < Functions.Count; i++)
             {
                 var pair = Functions[i];
                 (pair.Value as Category)?.Save(functions);
             }
-            // An empty "functions" element is never written, and the loop only tests whether any
-            // child exists.
-            foreach (var element in functions.Elements())
-            {
-                display.Add(functions);
-                break;
-            }
+            // An empty "functions" element is never written.
+            if (functions.Elements().Any()) display.Add(functions);
             // The "display" element is added only if it has a child, so a fully empty translation
             // adds nothing to root.
-            foreach (var element in display.Elements())
-            {
-                root.Add(display);
-                break;
-            }
+            if (display.Elements().Any()) root.Add(display);
         }
     }
 }

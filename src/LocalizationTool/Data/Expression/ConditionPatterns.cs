@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace Dranovel.Alletra.LocalizationTool.Data.Expression
 {
     /// <summary>
-    /// Conditiona pattern.
+    /// Condition patterns.
     /// </summary>
     internal class ConditionPatterns : PatternsBase
     {

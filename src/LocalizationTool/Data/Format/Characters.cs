@@ -7,7 +7,7 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Format
     /// </summary>
     internal class Characters : CharacterPairs
     {
-        /// <seealso cref="SpecifiersBase.Name"/>
+        /// <seealso cref="CharacterPairs.Name"/>
         protected override string Name
         {
             get;

@@ -148,13 +148,12 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Format
                 // InnerName
                 GetValues(InnerNames, root.Element("innernames")?.Elements("innername"));
 
-                // OuterName outernames
+                // OuterName
                 var elements = root.Element("outernames")?.Elements("outername");
                 if (elements != null)
                 {
                     foreach (var element in elements)
                     {
-                        // OuterName string
                         var indexText = element.Attribute("index")?.Value;
                         // Entries whose index is missing or is not a number are ignored, as are
                         // entries with empty text.
@@ -184,7 +183,6 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Format
             {
                 if (root == null) return;
 
-                // Save
                 var list = new List<string>(Numerals.Select(x => x.Value?.ToString()));
                 SetValues(root, list, "numerals", "numeral");
 
@@ -200,7 +198,6 @@ namespace Dranovel.Alletra.LocalizationTool.Data.Format
 
                 foreach (var element in elements)
                 {
-                    // DataSet string
                     var indexText = element.Attribute("index")?.Value;
                     // Indexes outside the fixed list (0 to 9 for numerals, 0 to 2 for inner names)
                     // are ignored.
