@@ -331,8 +331,8 @@ namespace Dranovel.Alletra.LocalizationTool
                 paste.Read += Paste_Read;
                 sp0.Children.Add(paste);
 
-                var buff = new List<Inline>();
-                buff.Add(new Run("Names of 10"));
+                var inlines = new List<Inline>();
+                inlines.Add(new Run("Names of 10"));
                 var run = new Run("4")
                 {
                     Typography =
@@ -340,8 +340,8 @@ namespace Dranovel.Alletra.LocalizationTool
                         Variants = FontVariants.Superscript
                     }
                 };
-                buff.Add(run);
-                buff.Add(new Run(", 10"));
+                inlines.Add(run);
+                inlines.Add(new Run(", 10"));
                 var run0 = new Run("8")
                 {
                     Typography =
@@ -349,8 +349,8 @@ namespace Dranovel.Alletra.LocalizationTool
                         Variants = FontVariants.Superscript
                     }
                 };
-                buff.Add(run0);
-                buff.Add(new Run(", 10"));
+                inlines.Add(run0);
+                inlines.Add(new Run(", 10"));
                 var run1 = new Run("12")
                 {
                     Typography =
@@ -358,8 +358,8 @@ namespace Dranovel.Alletra.LocalizationTool
                         Variants = FontVariants.Superscript
                     }
                 };
-                buff.Add(run1);
-                buff.Add(new Run(", ..."));
+                inlines.Add(run1);
+                inlines.Add(new Run(", ..."));
                 var text = new TextBlock
                 {
                     HorizontalAlignment = HorizontalAlignment.Left,
@@ -368,7 +368,7 @@ namespace Dranovel.Alletra.LocalizationTool
                     Margin = new Thickness(5, 0, 0, 0),
                     Foreground = Brushes.Red
                 };
-                text.Inlines.AddRange(buff);
+                text.Inlines.AddRange(inlines);
                 sp0.Children.Add(text);
 
                 var border = new Border
@@ -527,11 +527,11 @@ namespace Dranovel.Alletra.LocalizationTool
             var tab = new TabControl { HorizontalAlignment = HorizontalAlignment.Stretch, VerticalAlignment = VerticalAlignment.Stretch };
             Content = tab;
 
-            var grid0 = source.DoubleByteConverter;
-            tab.Items.Add(new Parts(grid0.DBNum1, "DBNum1"));
-            tab.Items.Add(new Parts(grid0.DBNum2, "DBNum2"));
-            tab.Items.Add(new Parts(grid0.DBNum3, "DBNum3"));
-            tab.Items.Add(new Parts(grid0.DBNum4, "DBNum4"));
+            var converter = source.DoubleByteConverter;
+            tab.Items.Add(new Parts(converter.DBNum1, "DBNum1"));
+            tab.Items.Add(new Parts(converter.DBNum2, "DBNum2"));
+            tab.Items.Add(new Parts(converter.DBNum3, "DBNum3"));
+            tab.Items.Add(new Parts(converter.DBNum4, "DBNum4"));
         }
     }
 

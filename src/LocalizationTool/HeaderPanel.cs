@@ -69,7 +69,7 @@ namespace Dranovel.Alletra.LocalizationTool
                 LanguageName.VerticalAlignment = VerticalAlignment.Stretch;
                 LanguageName.HorizontalContentAlignment = HorizontalAlignment.Left;
                 LanguageName.VerticalContentAlignment = VerticalAlignment.Center;
-                LanguageName.Width = 200.0f;
+                LanguageName.Width = 200;
                 // The name box is filled from the current data provider, so a new panel is built
                 // after each load to show the loaded values.
                 LanguageName.Text = window.DataProvider.Name;
@@ -96,7 +96,7 @@ namespace Dranovel.Alletra.LocalizationTool
                 LanguageTag = new TagSelector(this);
                 LanguageTag.HorizontalAlignment = HorizontalAlignment.Left;
                 LanguageTag.VerticalAlignment = VerticalAlignment.Stretch;
-                LanguageTag.Width = 100.0f;
+                LanguageTag.Width = 100;
                 this.Children.Add(LanguageTag);
             }
             // ----------------------

@@ -91,7 +91,7 @@ namespace Dranovel.Alletra.LocalizationTool
 
                 var title = string.Empty;
 
-                // Show a property character on the top of the title text
+                // Show an asterisk at the start of the title text
                 // if the data have not been saved
                 if (!value)
                     title = "*";

@@ -20,8 +20,7 @@ namespace Dranovel.Alletra.LocalizationTool
             this.VerticalAlignment = VerticalAlignment.Stretch;
             // All of the reference settings are shown in a single grid that is built from the data
             // sets of the Reference object.
-            var grid = new SingleGrid(source);
-            Content = grid;
+            Content = new SingleGrid(source);
         }
     }
 }

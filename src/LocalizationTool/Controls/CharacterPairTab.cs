@@ -141,9 +141,9 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
         {
             // The grid is redrawn only when the count changes, so an empty selection causes no
             // refresh.
-            var numberOfCount = Source.Count;
+            var before = Source.Count;
             Source.Remove(ListGrid.SelectedIndices);
-            if (Source.Count != numberOfCount)
+            if (Source.Count != before)
             {
                 ListGrid.Update();
                 MainWindow.MarkUnsaved(this);

@@ -241,7 +241,7 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
             }
 
             // A half-transparent band under column 0 across all rows shades the title column.
-            var backGround = new Rectangle
+            var background = new Rectangle
             {
                 HorizontalAlignment = HorizontalAlignment.Stretch,
                 VerticalAlignment = VerticalAlignment.Stretch,
@@ -249,10 +249,10 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
                 Opacity = 0.5,
             };
 
-            SetColumn(backGround, 0);
-            SetRow(backGround, 0);
-            SetRowSpan(backGround, Body.RowDefinitions.Count);
-            Body.Children.Add(backGround);
+            SetColumn(background, 0);
+            SetRow(background, 0);
+            SetRowSpan(background, Body.RowDefinitions.Count);
+            Body.Children.Add(background);
 
             for (int i = 0; i < Source.Count; i++)
             {

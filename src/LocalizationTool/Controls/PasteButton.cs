@@ -116,10 +116,10 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
                 return;
             }
 
-            var sr = new StringReader(text);
+            var reader = new StringReader(text);
             // Tabs split the columns as a spreadsheet copies them; quoted fields may hold tabs or
             // line breaks, and spaces are kept exactly.
-            var tp = new TextFieldParser(sr)
+            var parser = new TextFieldParser(reader)
             {
                 Delimiters = ["\t"],
                 TrimWhiteSpace = false,
@@ -130,7 +130,7 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
             // handler exception is swallowed here, and rows already handled stay handled.
             try
             {
-                Read?.Invoke(this, new(GetValues(tp)));
+                Read?.Invoke(this, new(GetValues(parser)));
             }
             catch
             {
@@ -139,8 +139,8 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
             {
                 // Closing comes after the handlers return, which is why rows must be consumed
                 // during the Read call.
-                tp.Close();
-                sr.Close();
+                parser.Close();
+                reader.Close();
             }
         }
     }

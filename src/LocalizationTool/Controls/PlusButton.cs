@@ -73,19 +73,19 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
         {
             public PlusPopup(Button button)
             {
-                Window? w = null;
+                Window? owner = null;
 
                 // Walks the logical parents to the first Window so the popup gets that owner; it
                 // stays null if the button is not in a window.
-                for (FrameworkElement? t = button; t != null; t = t.Parent as FrameworkElement)
+                for (FrameworkElement? element = button; element != null; element = element.Parent as FrameworkElement)
                 {
-                    w = t as Window;
+                    owner = element as Window;
 
-                    if (w != null)
+                    if (owner != null)
                         break;
                 }
 
-                Owner = w;
+                Owner = owner;
                 WindowStyle = WindowStyle.None;
                 AllowsTransparency = true;
                 ShowInTaskbar = false;
@@ -100,13 +100,13 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
                     BlurRadius = 5,
                     Opacity = 0.5,
                 };
-                var w1 = 100d;
-                var w2 = 25d;
+                var boxWidth = 100d;
+                var boxHeight = 25d;
                 // The window grows by shadow depth plus blur, 5 + 5 = 10, so a 100 x 25 box is
                 // shown in a 110 x 35 window without clipping the shadow.
-                var w3 = effect.ShadowDepth + effect.BlurRadius;
-                Width = w1 + w3;
-                Height = w2 + w3;
+                var shadow = effect.ShadowDepth + effect.BlurRadius;
+                Width = boxWidth + shadow;
+                Height = boxHeight + shadow;
 
                 // PointToScreen gives device pixels; Left, Top and the virtual screen size are in
                 // device-independent units, so the point is converted to them.
@@ -115,9 +115,9 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
 
                 // Shifts left so the box ends at the virtual screen's right edge; for example p.X
                 // = 1900 on a 1920 wide screen gives Left = 1820.
-                if (p.X + w1 > SystemParameters.VirtualScreenWidth)
+                if (p.X + boxWidth > SystemParameters.VirtualScreenWidth)
                 {
-                    Left = p.X - (p.X + w1 - SystemParameters.VirtualScreenWidth);
+                    Left = p.X - (p.X + boxWidth - SystemParameters.VirtualScreenWidth);
                 }
                 else
                 {
@@ -126,9 +126,9 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
 
                 // When the box would pass the bottom, it opens above the button instead: p.Y minus
                 // the button height minus the box height.
-                if (p.Y + w2 > SystemParameters.VirtualScreenHeight)
+                if (p.Y + boxHeight > SystemParameters.VirtualScreenHeight)
                 {
-                    Top = p.Y - button.ActualHeight - w2;
+                    Top = p.Y - button.ActualHeight - boxHeight;
                 }
                 else
                 {
@@ -141,8 +141,8 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
                     VerticalAlignment = VerticalAlignment.Top,
                     HorizontalContentAlignment = HorizontalAlignment.Left,
                     VerticalContentAlignment = VerticalAlignment.Center,
-                    Width = w1,
-                    Height = w2,
+                    Width = boxWidth,
+                    Height = boxHeight,
                     Effect = effect,
                 };
                 this.Content = TextBox;

@@ -47,7 +47,7 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
 
             if (scrollbar)
             {
-                var cs = new ScrollViewer
+                var view = new ScrollViewer
                 {
                     HorizontalAlignment = HorizontalAlignment.Stretch,
                     VerticalAlignment = VerticalAlignment.Stretch,
@@ -55,7 +55,7 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
                     VerticalScrollBarVisibility = ScrollBarVisibility.Auto,
                     Content = grid,
                 };
-                this.Child = cs;
+                this.Child = view;
             }
             else
             {
@@ -125,18 +125,18 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
                 Grid.SetRow(label, i);
                 grid.Children.Add(label);
 
-                var borderB = new Border
+                var border = new Border
                 {
                     HorizontalAlignment = HorizontalAlignment.Stretch,
                     VerticalAlignment = VerticalAlignment.Stretch,
                     BorderBrush = Common.LineBrush,
                     BorderThickness = new(0, 0, 0, 1),
                 };
-                Grid.SetColumn(borderB, 1);
-                Grid.SetRow(borderB, i);
-                grid.Children.Add(borderB);
+                Grid.SetColumn(border, 1);
+                Grid.SetRow(border, i);
+                grid.Children.Add(border);
 
-                var box2 = new TextBox
+                var box = new TextBox
                 {
                     HorizontalAlignment = HorizontalAlignment.Stretch,
                     VerticalAlignment = VerticalAlignment.Stretch,
@@ -148,11 +148,11 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
                     AcceptsReturn = multiline,
                     Text = item.Value?.ToString(),
                 };
-                borderB.Child = box2;
+                border.Child = box;
 
                 // The handler stays alive through the events it subscribes to on the box, so the
                 // result does not need to be kept.
-                new SingleTextHandler(box2, i, sets, item.IsPattern);
+                new SingleTextHandler(box, i, sets, item.IsPattern);
             }
         }
 
