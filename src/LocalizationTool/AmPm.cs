@@ -126,8 +126,7 @@ namespace Dranovel.Alletra.LocalizationTool
 
 			// The window may be null when the tab is not hosted in a MainWindow; then only the
 			// source is updated.
-			MainWindow window = MainWindow.GetWindow(this);
-			if (window != null) window.Saved = false;
+			MainWindow.MarkUnsaved(this);
 		}
 	}
 }

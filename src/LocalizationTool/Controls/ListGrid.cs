@@ -155,13 +155,8 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
                     ListBox.ItemsSource = null;
                     ListBox.ItemsSource = Source;
 
-                    var window = MainWindow.GetWindow(this);
-
                     // Without a window only the list is refreshed.
-                    if (!(window is null))
-                    {
-                        window.Saved = false;
-                    }
+                    MainWindow.MarkUnsaved(this);
                 }
             }
 

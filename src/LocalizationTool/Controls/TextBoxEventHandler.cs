@@ -156,12 +156,7 @@ namespace Dranovel.Alletra.LocalizationTool.Controls
 
             Validate();
             
-            var window = MainWindow.GetWindow(TextBox);
-
-            if (window != null)
-            {
-                window.Saved = false;
-            }
+            MainWindow.MarkUnsaved(TextBox);
         }
 
         #endregion
